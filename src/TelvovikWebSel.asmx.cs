@@ -11,7 +11,6 @@ namespace SeldeTix
     using System.Web.Script.Serialization;
     using System.Web.Services;
     using Newtonsoft.Json;
-    using SimpleControls;
     using JsonSerializer = Newtonsoft.Json.JsonSerializer;
     using System.Text;
 

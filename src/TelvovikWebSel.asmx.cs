@@ -303,7 +303,7 @@ namespace SeldeTix
                     Context.Response.Write(responseStringbanner);
                     Context.Response.End();
                 }
-                if (dtCooperationInf.Rows.Count < 0)
+                if (dtCooperationInf.Rows.Count <= 0)
                 {
                     WriteLogs("Website_Log", "CooperationSel查询", "查询数据为空");
                     rootbanner = new Coop();

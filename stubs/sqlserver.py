@@ -155,7 +155,7 @@ class Connection(socketserver.BaseRequestHandler):
         return data
 
     def message(self):
-        kind, payload = None, b""
+        payload = b""
         while True:
             kind, status, length = struct.unpack(">BBH", self.receive(8)[:4])
             payload += self.receive(length - 8)

@@ -20,10 +20,11 @@ public static class SQLDBHelper
     /// class fail with a type-initialization error.
     /// </summary>
     public static string connectionStrings = ConfigurationManager.ConnectionStrings["constr"].ConnectionString;//连接字符串
+    [ThreadStatic]
     private static System.Data.SqlClient.SqlConnection connection;//连接对象
     
     /// <summary>
-    /// One connection shared by every caller in the process. It is opened on first use, reopened
+    /// One connection for each thread, shared by that thread's calls. It is opened on first use, reopened
     /// when Closed, and closed then reopened when Broken. Any other state is returned as is.
     /// </summary>
     public static System.Data.SqlClient.SqlConnection Connection
@@ -131,11 +132,19 @@ public static class SQLDBHelper
     public static System.Data.SqlClient.SqlDataReader ExecuteReader(string safeSql)
     {
         // Uses its own connection rather than the shared one. CommandBehavior.CloseConnection
-        // closes it only when the caller closes or disposes the returned reader.
+        // closes it when the caller closes or disposes the returned reader; a failed query closes it here.
         var conn = new System.Data.SqlClient.SqlConnection(connectionStrings);
         conn.Open();
         System.Data.SqlClient.SqlCommand cmd = new System.Data.SqlClient.SqlCommand(safeSql) { Connection = conn };
-        return cmd.ExecuteReader(CommandBehavior.CloseConnection);
+        try
+        {
+            return cmd.ExecuteReader(CommandBehavior.CloseConnection);
+        }
+        catch
+        {
+            conn.Close();
+            throw;
+        }
     }
     /// <summary>
     /// 执行带参数的查询语句
@@ -145,10 +154,20 @@ public static class SQLDBHelper
     /// <returns>获取一个什么都能放的东东</returns>
     public static System.Data.SqlClient.SqlDataReader ExecuteReader(string sql, params System.Data.SqlClient.SqlParameter[] values)
     {
-        System.Data.SqlClient.SqlCommand cmd = new System.Data.SqlClient.SqlCommand(sql, Connection);
+        // Uses its own connection, like ExecuteReader(safeSql), so a reader the caller holds blocks no other call.
+        var conn = new System.Data.SqlClient.SqlConnection(connectionStrings);
+        conn.Open();
+        System.Data.SqlClient.SqlCommand cmd = new System.Data.SqlClient.SqlCommand(sql, conn);
         cmd.Parameters.AddRange(values);
-        // Runs on the shared connection, so closing this reader leaves that connection open.
-        return cmd.ExecuteReader();
+        try
+        {
+            return cmd.ExecuteReader(CommandBehavior.CloseConnection);
+        }
+        catch
+        {
+            conn.Close();
+            throw;
+        }
     }
     public static DataTable GetDataSet(string safeSql)
     {

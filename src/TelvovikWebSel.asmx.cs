@@ -51,7 +51,7 @@ namespace SeldeTix
                     rootbanner = new Root();
                     rootbanner.BannerdData = pics;
                     rootbanner.ResultCode = -1;
-                    rootbanner.Message = "失败" + ex.Message.Substring(0, 20);
+                    rootbanner.Message = "失败" + ex.Message.Substring(0, Math.Min(20, ex.Message.Length));
                     rootbanner.CXDateTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                     rootList.Add(rootbanner);
                     responseStringbanner =
@@ -133,7 +133,7 @@ namespace SeldeTix
                     rootbanner = new Comp();
                     rootbanner.CompanynewsData = pics;
                     rootbanner.ResultCode = -1;
-                    rootbanner.Message = "失败" + ex.Message.Substring(0, 20);
+                    rootbanner.Message = "失败" + ex.Message.Substring(0, Math.Min(20, ex.Message.Length));
                     rootbanner.CXDateTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                     rootList.Add(rootbanner);
                     responseStringbanner =
@@ -213,7 +213,7 @@ namespace SeldeTix
                     rootbanner = new ComQ();
                     rootbanner.CompanyQualificationData = pics;
                     rootbanner.ResultCode = -1;
-                    rootbanner.Message = "失败" + ex.Message.Substring(0, 20);
+                    rootbanner.Message = "失败" + ex.Message.Substring(0, Math.Min(20, ex.Message.Length));
                     rootbanner.CXDateTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                     rootList.Add(rootbanner);
                     responseStringbanner =
@@ -291,7 +291,7 @@ namespace SeldeTix
                     rootbanner = new Coop();
                     rootbanner.CooperationData = pics;
                     rootbanner.ResultCode = -1;
-                    rootbanner.Message = "失败" + ex.Message.Substring(0, 20);
+                    rootbanner.Message = "失败" + ex.Message.Substring(0, Math.Min(20, ex.Message.Length));
                     rootbanner.CXDateTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                     rootList.Add(rootbanner);
                     responseStringbanner =
@@ -370,7 +370,7 @@ namespace SeldeTix
                     rootbanner = new Med();
                     rootbanner.MediaData = pics;
                     rootbanner.ResultCode = -1;
-                    rootbanner.Message = "失败" + ex.Message.Substring(0, 20);
+                    rootbanner.Message = "失败" + ex.Message.Substring(0, Math.Min(20, ex.Message.Length));
                     rootbanner.CXDateTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                     rootList.Add(rootbanner);
                     responseStringbanner =
@@ -447,7 +447,7 @@ namespace SeldeTix
                     rootbanner = new Prod();
                     rootbanner.ProductapplicationData = pics;
                     rootbanner.ResultCode = -1;
-                    rootbanner.Message = "失败" + ex.Message.Substring(0, 20);
+                    rootbanner.Message = "失败" + ex.Message.Substring(0, Math.Min(20, ex.Message.Length));
                     rootbanner.CXDateTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                     rootList.Add(rootbanner);
                     responseStringbanner =
@@ -539,7 +539,7 @@ namespace SeldeTix
                     rootbanner = new Webs();
                     rootbanner.WebsitedetailsData = pics;
                     rootbanner.ResultCode = -1;
-                    rootbanner.Message = "失败" + ex.Message.Substring(0, 20);
+                    rootbanner.Message = "失败" + ex.Message.Substring(0, Math.Min(20, ex.Message.Length));
                     rootbanner.CXDateTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                     rootList.Add(rootbanner);
                     responseStringbanner =
@@ -626,7 +626,7 @@ namespace SeldeTix
                     rootbanner = new Cont();
                     rootbanner.ContentData = pics;
                     rootbanner.ResultCode = -1;
-                    rootbanner.Message = "失败" + ex.Message.Substring(0, 20);
+                    rootbanner.Message = "失败" + ex.Message.Substring(0, Math.Min(20, ex.Message.Length));
                     rootbanner.CXDateTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                     rootList.Add(rootbanner);
                     responseStringbanner =
@@ -717,7 +717,7 @@ namespace SeldeTix
                     root = new Root();
                     root.BannerdData = null;
                     root.ResultCode = -1;
-                    root.Message = "失败" + ex.Message.Substring(0, 20);
+                    root.Message = "失败" + ex.Message.Substring(0, Math.Min(20, ex.Message.Length));
                     root.CXDateTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                     rootList.Add(root);
                     responseString = "";
@@ -781,7 +781,7 @@ namespace SeldeTix
                     root = new Root();
                     root.BannerdData = null;
                     root.ResultCode = -1;
-                    root.Message = "修改失败" + ex.Message.Substring(0, 20);
+                    root.Message = "修改失败" + ex.Message.Substring(0, Math.Min(20, ex.Message.Length));
                     root.CXDateTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                     rootList.Add(root);
                     responseString = "";
@@ -849,7 +849,7 @@ namespace SeldeTix
                     root = new Root();
                     root.BannerdData = null;
                     root.ResultCode = -1;
-                    root.Message = "失败" + ex.Message.Substring(0, 20);
+                    root.Message = "失败" + ex.Message.Substring(0, Math.Min(20, ex.Message.Length));
                     root.CXDateTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                     rootList.Add(root);
                     responseString = "";
@@ -940,7 +940,7 @@ namespace SeldeTix
                     root = new Comp();
                     root.CompanynewsData = null;
                     root.ResultCode = -1;
-                    root.Message = "失败" + ex.Message.Substring(0, 20);
+                    root.Message = "失败" + ex.Message.Substring(0, Math.Min(20, ex.Message.Length));
                     root.CXDateTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                     rootList.Add(root);
                     responseString = "";
@@ -1009,7 +1009,7 @@ namespace SeldeTix
                     root = new Comp();
                     root.CompanynewsData = null;
                     root.ResultCode = -1;
-                    root.Message = "失败" + ex.Message.Substring(0, 20);
+                    root.Message = "失败" + ex.Message.Substring(0, Math.Min(20, ex.Message.Length));
                     root.CXDateTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                     rootList.Add(root);
                     responseString = "";
@@ -1076,7 +1076,7 @@ namespace SeldeTix
                     root = new Comp();
                     root.CompanynewsData = null;
                     root.ResultCode = -1;
-                    root.Message = "失败" + ex.Message.Substring(0, 20);
+                    root.Message = "失败" + ex.Message.Substring(0, Math.Min(20, ex.Message.Length));
                     root.CXDateTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                     rootList.Add(root);
                     responseString = "";
@@ -1158,7 +1158,7 @@ namespace SeldeTix
                     root = new ComQ();
                     root.CompanyQualificationData = null;
                     root.ResultCode = -1;
-                    root.Message = "失败" + ex.Message.Substring(0, 20);
+                    root.Message = "失败" + ex.Message.Substring(0, Math.Min(20, ex.Message.Length));
                     root.CXDateTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                     rootList.Add(root);
                     responseString = "";
@@ -1225,7 +1225,7 @@ namespace SeldeTix
                     root = new ComQ();
                     root.CompanyQualificationData = null;
                     root.ResultCode = -1;
-                    root.Message = "失败" + ex.Message.Substring(0, 20);
+                    root.Message = "失败" + ex.Message.Substring(0, Math.Min(20, ex.Message.Length));
                     root.CXDateTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                     rootList.Add(root);
                     responseString = "";
@@ -1293,7 +1293,7 @@ namespace SeldeTix
                     root = new ComQ();
                     root.CompanyQualificationData = null;
                     root.ResultCode = -1;
-                    root.Message = "失败" + ex.Message.Substring(0, 20);
+                    root.Message = "失败" + ex.Message.Substring(0, Math.Min(20, ex.Message.Length));
                     root.CXDateTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                     rootList.Add(root);
                     responseString = "";
@@ -1375,7 +1375,7 @@ namespace SeldeTix
                     root = new Cont();
                     root.ContentData = null;
                     root.ResultCode = -1;
-                    root.Message = "失败" + ex.Message.Substring(0, 20);
+                    root.Message = "失败" + ex.Message.Substring(0, Math.Min(20, ex.Message.Length));
                     root.CXDateTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                     rootList.Add(root);
                     responseString = "";
@@ -1442,7 +1442,7 @@ namespace SeldeTix
                     root = new Cont();
                     root.ContentData = null;
                     root.ResultCode = -1;
-                    root.Message = "失败" + ex.Message.Substring(0, 20);
+                    root.Message = "失败" + ex.Message.Substring(0, Math.Min(20, ex.Message.Length));
                     root.CXDateTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                     rootList.Add(root);
                     responseString = "";
@@ -1510,7 +1510,7 @@ namespace SeldeTix
                     root = new Cont();
                     root.ContentData = null;
                     root.ResultCode = -1;
-                    root.Message = "失败" + ex.Message.Substring(0, 20);
+                    root.Message = "失败" + ex.Message.Substring(0, Math.Min(20, ex.Message.Length));
                     root.CXDateTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                     rootList.Add(root);
                     responseString = "";
@@ -1601,7 +1601,7 @@ namespace SeldeTix
                     root = new Coop();
                     root.CooperationData = null;
                     root.ResultCode = -1;
-                    root.Message = "失败" + ex.Message.Substring(0, 20);
+                    root.Message = "失败" + ex.Message.Substring(0, Math.Min(20, ex.Message.Length));
                     root.CXDateTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                     rootList.Add(root);
                     responseString = "";
@@ -1668,7 +1668,7 @@ namespace SeldeTix
                     root = new Coop();
                     root.CooperationData = null;
                     root.ResultCode = -1;
-                    root.Message = "失败" + ex.Message.Substring(0, 20);
+                    root.Message = "失败" + ex.Message.Substring(0, Math.Min(20, ex.Message.Length));
                     root.CXDateTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                     rootList.Add(root);
                     responseString = "";
@@ -1735,7 +1735,7 @@ namespace SeldeTix
                     root = new Coop();
                     root.CooperationData = null;
                     root.ResultCode = -1;
-                    root.Message = "失败" + ex.Message.Substring(0, 20);
+                    root.Message = "失败" + ex.Message.Substring(0, Math.Min(20, ex.Message.Length));
                     root.CXDateTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                     rootList.Add(root);
                     responseString = "";
@@ -1816,7 +1816,7 @@ namespace SeldeTix
                     root = new Med();
                     root.MediaData = null;
                     root.ResultCode = -1;
-                    root.Message = "失败" + ex.Message.Substring(0, 20);
+                    root.Message = "失败" + ex.Message.Substring(0, Math.Min(20, ex.Message.Length));
                     root.CXDateTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                     rootList.Add(root);
                     responseString = "";
@@ -1883,7 +1883,7 @@ namespace SeldeTix
                     root = new Med();
                     root.MediaData = null;
                     root.ResultCode = -1;
-                    root.Message = "失败" + ex.Message.Substring(0, 20);
+                    root.Message = "失败" + ex.Message.Substring(0, Math.Min(20, ex.Message.Length));
                     root.CXDateTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                     rootList.Add(root);
                     responseString = "";
@@ -1951,7 +1951,7 @@ namespace SeldeTix
                     root = new Med();
                     root.MediaData = null;
                     root.ResultCode = -1;
-                    root.Message = "失败" + ex.Message.Substring(0, 20);
+                    root.Message = "失败" + ex.Message.Substring(0, Math.Min(20, ex.Message.Length));
                     root.CXDateTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                     rootList.Add(root);
                     responseString = "";
@@ -2033,7 +2033,7 @@ namespace SeldeTix
                     root = new Prod();
                     root.ProductapplicationData = pics;
                     root.ResultCode = -1;
-                    root.Message = "添加出错" + ex.Message.Substring(0, 20);
+                    root.Message = "添加出错" + ex.Message.Substring(0, Math.Min(20, ex.Message.Length));
                     root.CXDateTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                     rootList.Add(root);
                     responseString = "";
@@ -2099,7 +2099,7 @@ namespace SeldeTix
                     root = new Prod();
                     root.ProductapplicationData = pics;
                     root.ResultCode = -1;
-                    root.Message = "修改出错" + ex.Message.Substring(0, 20);
+                    root.Message = "修改出错" + ex.Message.Substring(0, Math.Min(20, ex.Message.Length));
                     root.CXDateTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                     rootList.Add(root);
                     responseString = "";
@@ -2110,7 +2110,7 @@ namespace SeldeTix
                     Context.Response.Write(responseString);
                     Context.Response.End();
                 }
-                if (users < 0)
+                if (users <= 0)
                 {
                     WriteLogs("Website_Log", "ProductapplicationUpdate修改", "修改失败");
                     root = new Prod();
@@ -2165,7 +2165,7 @@ namespace SeldeTix
                     root = new Prod();
                     root.ProductapplicationData = pics;
                     root.ResultCode = -1;
-                    root.Message = "删除出错" + ex.Message.Substring(0, 20);
+                    root.Message = "删除出错" + ex.Message.Substring(0, Math.Min(20, ex.Message.Length));
                     root.CXDateTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                     rootList.Add(root);
                     responseString = "";
@@ -2176,7 +2176,7 @@ namespace SeldeTix
                     Context.Response.Write(responseString);
                     Context.Response.End();
                 }
-                if (users < 0)
+                if (users <= 0)
                 {
                     WriteLogs("Website_Log", "ProductapplicationDelete删除", "删除失败");
                     root = new Prod();
@@ -2249,7 +2249,7 @@ namespace SeldeTix
                     root = new Webs();
                     root.WebsitedetailsData = pics;
                     root.ResultCode = -1;
-                    root.Message = "添加出错" + ex.Message.Substring(0, 20);
+                    root.Message = "添加出错" + ex.Message.Substring(0, Math.Min(20, ex.Message.Length));
                     root.CXDateTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                     rootList.Add(root);
                     responseString = "";
@@ -2316,7 +2316,7 @@ namespace SeldeTix
                     root = new Webs();
                     root.WebsitedetailsData = pics;
                     root.ResultCode = -1;
-                    root.Message = "修改出错" + ex.Message.Substring(0, 20);
+                    root.Message = "修改出错" + ex.Message.Substring(0, Math.Min(20, ex.Message.Length));
                     root.CXDateTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                     rootList.Add(root);
                     responseString = "";
@@ -2327,7 +2327,7 @@ namespace SeldeTix
                     Context.Response.Write(responseString);
                     Context.Response.End();
                 }
-                if (users < 0)
+                if (users <= 0)
                 {
                     root = new Webs();
                     root.WebsitedetailsData = pics;
@@ -2380,7 +2380,7 @@ namespace SeldeTix
                     root = new Webs();
                     root.WebsitedetailsData = pics;
                     root.ResultCode = -1;
-                    root.Message = "修改出错" + ex.Message.Substring(0, 20);
+                    root.Message = "修改出错" + ex.Message.Substring(0, Math.Min(20, ex.Message.Length));
                     root.CXDateTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                     rootList.Add(root);
                     responseString = "";
@@ -2391,7 +2391,7 @@ namespace SeldeTix
                     Context.Response.Write(responseString);
                     Context.Response.End();
                 }
-                if (users < 0)
+                if (users <= 0)
                 {
                     WriteLogs("Website_Log", "WebsitedetailsDelete删除", "删除失败");
                     root = new Webs();
@@ -2449,12 +2449,14 @@ namespace SeldeTix
                 Webs root = new Webs();
                 string responseString = "";
                 string dateTime = DateTime.Now.ToString("yyyyMMddHHmmss");
+                MemoryStream ms = null;
+                Bitmap bmp = null;
                 try
                 {
                     WriteLogs("Website_Log", "WebsitedetailsSel图片保存", "图片保存内容");
                     ImageBase64 = ImageBase64.Replace(" ", "+");
-                    MemoryStream ms = new MemoryStream(Convert.FromBase64String(ImageBase64));
-                    Bitmap bmp = new Bitmap(ms);
+                    ms = new MemoryStream(Convert.FromBase64String(ImageBase64));
+                    bmp = new Bitmap(ms);
                     if (ImageGS.ToLower() == "png")
                     {
                         string placeToVsSite = "~/Image/" + type;   //路径
@@ -2467,7 +2469,7 @@ namespace SeldeTix
                         bmp.Save(path + "/" + dateTime + "." + ImageGS, System.Drawing.Imaging.ImageFormat.Png);
 
                     }
-                    if (ImageGS.ToLower() == "jpeg" || ImageGS.ToLower() == "jpg")
+                    else if (ImageGS.ToLower() == "jpeg" || ImageGS.ToLower() == "jpg")
                     {
                         string placeToVsSite = "~/Image/" + type;   //路径
                         string path = MapImagePath(placeToVsSite);
@@ -2480,6 +2482,10 @@ namespace SeldeTix
                         bmp.Save(path + "/" + dateTime + "." + ImageGS, System.Drawing.Imaging.ImageFormat.Jpeg);
 
                     }
+                    else
+                    {
+                        throw new ArgumentException("图片格式无效: ImageGS");
+                    }
                     ms.Close();
                 }
                 catch (Exception ex)
@@ -2488,7 +2494,7 @@ namespace SeldeTix
                     root = new Webs();
                     root.WebsitedetailsData = pics;
                     root.ResultCode = -1;
-                    root.Message = "图片保存出错" + ex.Message.Substring(0, 20);
+                    root.Message = "图片保存出错" + ex.Message.Substring(0, Math.Min(20, ex.Message.Length));
                     root.CXDateTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                     rootList.Add(root);
                     responseString = "";
@@ -2499,6 +2505,17 @@ namespace SeldeTix
                     Context.Response.ContentType = "application/json; charset=utf-8";
                     Context.Response.Write(responseString);
                     Context.Response.End();
+                }
+                finally
+                {
+                    if (bmp != null)
+                    {
+                        bmp.Dispose();
+                    }
+                    if (ms != null)
+                    {
+                        ms.Close();
+                    }
                 }
                 WriteLogs("Website_Log", "WebsitedetailsSel图片保存", "图片保存成功");
                 root = new Webs();
@@ -2515,6 +2532,7 @@ namespace SeldeTix
                 Context.Response.ContentEncoding = Encoding.GetEncoding("utf-8");
                 Context.Response.ContentType = "application/json; charset=utf-8";
                 Context.Response.Write(responseString);
+                Context.Response.End();
             }
             else
             {
@@ -2548,12 +2566,12 @@ namespace SeldeTix
                 }
 
             }
-            if (file == null)
+            if (file == null || !IsImageFile(file))
             {
                 root = new Webs();
                 root.WebsitedetailsData = pics;
                 root.ResultCode = -1;
-                root.Message = "图片上传错误，获取图片名称为空";
+                root.Message = file == null ? "图片上传错误，获取图片名称为空" : "图片上传错误，文件不是jpg、png、gif或bmp图片";
                 root.CXDateTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                 rootList.Add(root);
                 WriteLogs("Website_Log", "WebsitedetailsSelt图片保存", "图片保存数据转JSON格式输出");
@@ -2595,6 +2613,7 @@ namespace SeldeTix
         /// <param name="fileName">文件名</param>
         /// <param name="type">类型</param>
         /// <param name="content">内容</param>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         public static void WriteLogs(string fileName, string type, string content)
         {
             string path = AppDomain.CurrentDomain.BaseDirectory;
@@ -2617,6 +2636,22 @@ namespace SeldeTix
                     sw.Close();
                 }
             }
+        }
+
+        /// <summary>
+        /// 按扩展名和文件头签名(FileExtension)判断上传文件是否为jpg、png、gif或bmp图片
+        /// </summary>
+        /// <param name="file">上传文件</param>
+        /// <returns></returns>
+        private static bool IsImageFile(HttpPostedFile file)
+        {
+            string[] extensions = { ".jpg", ".jpeg", ".png", ".gif", ".bmp" };
+            FileExtension[] signatures = { FileExtension.JPG, FileExtension.PNG, FileExtension.GIF, FileExtension.BMP };
+            byte[] head = new byte[2];
+            int read = file.InputStream.Read(head, 0, 2);
+            file.InputStream.Position = 0;
+            return read == 2 && extensions.Contains(Path.GetExtension(file.FileName).ToLower())
+                && signatures.Contains((FileExtension)int.Parse(head[0].ToString() + head[1].ToString()));
         }
 
         /// <summary>

@@ -22,7 +22,7 @@ namespace SeldeTix.Tests
         readonly string baseUrl;
         readonly string dataDir = Directory.CreateTempSubdirectory("seldetix-").FullName;
         readonly Process service;
-        readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(60) };
+        readonly HttpClient client = new HttpClient(new HttpClientHandler { UseCookies = false }) { Timeout = TimeSpan.FromSeconds(60) };
 
         public ServiceFixture()
         {
@@ -66,7 +66,7 @@ namespace SeldeTix.Tests
             return Post(method, new FormUrlEncodedContent(pairs));
         }
 
-        /// <summary>The first JSON value of an answer (a method returning string gets the host's XML after it).</summary>
+        /// <summary>The JSON value that an answer starts with.</summary>
         public static JsonElement Json(string text)
         {
             var reader = new Utf8JsonReader(Encoding.UTF8.GetBytes(text));

@@ -109,7 +109,7 @@ namespace SeldeTix.Tests
         [Fact]
         public async Task Base64ImageIsSavedUnderItsType()
         {
-            var answer = ServiceFixture.Json(await service.Post("TelvovikWebsitedetailsImageUp", ("type", "News"), ("ImageGS", "png"), ("ImageBase64", Png)));
+            var answer = JsonDocument.Parse(await service.Post("TelvovikWebsitedetailsImageUp", ("type", "News"), ("ImageGS", "png"), ("ImageBase64", Png))).RootElement;
             Assert.Equal(0, answer.GetProperty("ResultCode").GetInt32());
             string path = answer.GetProperty("Message").GetString();
             Assert.Matches(@"^/Image/News/\d{14}\.png$", path);
@@ -117,15 +117,29 @@ namespace SeldeTix.Tests
         }
 
         [Fact]
-        public async Task UploadedFileIsSavedUnderCompanyNews()
+        public async Task UploadedImageIsSavedUnderCompanyNews()
         {
             var form = new MultipartFormDataContent();
-            form.Add(new ByteArrayContent(Encoding.UTF8.GetBytes("上传的内容")), "file", "upload.txt");
+            form.Add(new ByteArrayContent(Convert.FromBase64String(Png)), "file", "upload.png");
             var answer = ServiceFixture.Json(await service.Post("Upload", form));
             Assert.Equal(0, answer.GetProperty("ResultCode").GetInt32());
             string path = answer.GetProperty("Message").GetString();
-            Assert.Matches(@"^/Image/CompanyNews/\d{14}upload\.txt$", path);
-            Assert.Equal("上传的内容", File.ReadAllText(service.Site + path));
+            Assert.Matches(@"^/Image/CompanyNews/\d{14}upload\.png$", path);
+            Assert.Equal(Convert.FromBase64String(Png), File.ReadAllBytes(service.Site + path));
+
+            form = new MultipartFormDataContent();
+            form.Add(new ByteArrayContent(Encoding.UTF8.GetBytes("上传的内容")), "file", "upload.txt");
+            Answers(await service.Post("Upload", form), -1, "图片上传错误");
+        }
+
+        [Fact]
+        public async Task ConcurrentCallsAllSucceed()
+        {
+            var inserts = Enumerable.Range(0, 20).Select(i => service.Post("TelvovikWebsitedetailsInsertUpDe", ("type", "WebsitedetailsInsert"),
+                ("ID", ""), ("title", "并发" + i), ("data", ""), ("description", ""), ("thumb", ""), ("NewsID", "4242")));
+            foreach (string text in await Task.WhenAll(inserts))
+                Answers(text, 0, "添加成功");
+            Assert.Equal(20, Rows(ServiceFixture.Json(await service.Get("TelvovikNewsSel?type=Websitedetails&ID=4242"))).GetArrayLength());
         }
 
         [Fact]
@@ -153,12 +167,14 @@ namespace SeldeTix.Tests
             Answers(await service.Post("TelvovikBannerInsertUpDe", ("type", "BannerUpdate"), ("ID", "999"), ("title", ""), ("description", ""), ("thumb", "")), -1, "修改失败");
             Answers(await service.Post("TelvovikBannerInsertUpDe", ("type", "BannerDelete"), ("ID", "abc"), ("title", ""), ("description", ""), ("thumb", "")), -1, "失败Error converting dat");
             Answers(await service.Get("TelvovikNewsSel?type=Websitedetails&ID=abc"), -1, "失败Error converting dat");
+            Answers(await service.Post("TelvovikProductapplicationInsertUpDe", ("type", "ProductapplicationUpdate"), ("ID", "999"), ("title", ""), ("data", ""), ("thumb", "")), -1, "修改失败");
         }
 
         [Fact]
         public async Task ImagesThatCannotBeReadAnswerMinusOne()
         {
             Answers(await service.Post("TelvovikWebsitedetailsImageUp", ("type", "News"), ("ImageGS", "png"), ("ImageBase64", "不是图片")), -1, "图片保存出错");
+            Answers(await service.Post("TelvovikWebsitedetailsImageUp", ("type", "News"), ("ImageGS", "gif"), ("ImageBase64", Png)), -1, "图片保存出错");
             Answers(await service.Post("Upload", new MultipartFormDataContent { { new StringContent("x"), "field" } }), -1, "图片上传错误");
         }
     }

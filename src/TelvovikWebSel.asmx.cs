@@ -54,7 +54,6 @@ namespace SeldeTix
                     rootbanner.Message = "失败" + ex.Message.Substring(0, Math.Min(20, ex.Message.Length));
                     rootbanner.CXDateTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                     rootList.Add(rootbanner);
-                    responseStringbanner =
                     responseStringbanner = JsonConvert.SerializeObject(rootList);
                     responseStringbanner = responseStringbanner.Substring(1, responseStringbanner.Length - 2);
 
@@ -72,7 +71,6 @@ namespace SeldeTix
                     rootbanner.Message = "查询失败，数据为空！";
                     rootbanner.CXDateTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                     rootList.Add(rootbanner);
-                    responseStringbanner =
                     responseStringbanner = JsonConvert.SerializeObject(rootList);
                     responseStringbanner = responseStringbanner.Substring(1, responseStringbanner.Length - 2);
 
@@ -136,7 +134,6 @@ namespace SeldeTix
                     rootbanner.Message = "失败" + ex.Message.Substring(0, Math.Min(20, ex.Message.Length));
                     rootbanner.CXDateTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                     rootList.Add(rootbanner);
-                    responseStringbanner =
                     responseStringbanner = JsonConvert.SerializeObject(rootList);
                     responseStringbanner = responseStringbanner.Substring(1, responseStringbanner.Length - 2);
 
@@ -154,7 +151,6 @@ namespace SeldeTix
                     rootbanner.Message = "查询失败，数据为空！";
                     rootbanner.CXDateTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                     rootList.Add(rootbanner);
-                    responseStringbanner =
                     responseStringbanner = JsonConvert.SerializeObject(rootList);
                     responseStringbanner = responseStringbanner.Substring(1, responseStringbanner.Length - 2);
 
@@ -216,7 +212,6 @@ namespace SeldeTix
                     rootbanner.Message = "失败" + ex.Message.Substring(0, Math.Min(20, ex.Message.Length));
                     rootbanner.CXDateTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                     rootList.Add(rootbanner);
-                    responseStringbanner =
                     responseStringbanner = JsonConvert.SerializeObject(rootList);
                     responseStringbanner = responseStringbanner.Substring(1, responseStringbanner.Length - 2);
 
@@ -234,7 +229,6 @@ namespace SeldeTix
                     rootbanner.Message = "查询失败，数据为空！";
                     rootbanner.CXDateTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                     rootList.Add(rootbanner);
-                    responseStringbanner =
                     responseStringbanner = JsonConvert.SerializeObject(rootList);
                     responseStringbanner = responseStringbanner.Substring(1, responseStringbanner.Length - 2);
 
@@ -294,7 +288,6 @@ namespace SeldeTix
                     rootbanner.Message = "失败" + ex.Message.Substring(0, Math.Min(20, ex.Message.Length));
                     rootbanner.CXDateTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                     rootList.Add(rootbanner);
-                    responseStringbanner =
                     responseStringbanner = JsonConvert.SerializeObject(rootList);
                     responseStringbanner = responseStringbanner.Substring(1, responseStringbanner.Length - 2);
 
@@ -312,7 +305,6 @@ namespace SeldeTix
                     rootbanner.Message = "查询失败，数据为空！";
                     rootbanner.CXDateTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                     rootList.Add(rootbanner);
-                    responseStringbanner =
                     responseStringbanner = JsonConvert.SerializeObject(rootList);
                     responseStringbanner = responseStringbanner.Substring(1, responseStringbanner.Length - 2);
 
@@ -373,7 +365,6 @@ namespace SeldeTix
                     rootbanner.Message = "失败" + ex.Message.Substring(0, Math.Min(20, ex.Message.Length));
                     rootbanner.CXDateTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                     rootList.Add(rootbanner);
-                    responseStringbanner =
                     responseStringbanner = JsonConvert.SerializeObject(rootList);
                     responseStringbanner = responseStringbanner.Substring(1, responseStringbanner.Length - 2);
 
@@ -391,7 +382,6 @@ namespace SeldeTix
                     rootbanner.Message = "查询失败，数据为空！";
                     rootbanner.CXDateTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                     rootList.Add(rootbanner);
-                    responseStringbanner =
                     responseStringbanner = JsonConvert.SerializeObject(rootList);
                     responseStringbanner = responseStringbanner.Substring(1, responseStringbanner.Length - 2);
 
@@ -450,7 +440,6 @@ namespace SeldeTix
                     rootbanner.Message = "失败" + ex.Message.Substring(0, Math.Min(20, ex.Message.Length));
                     rootbanner.CXDateTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                     rootList.Add(rootbanner);
-                    responseStringbanner =
                     responseStringbanner = JsonConvert.SerializeObject(rootList);
                     responseStringbanner = responseStringbanner.Substring(1, responseStringbanner.Length - 2);
 
@@ -468,7 +457,6 @@ namespace SeldeTix
                     rootbanner.Message = "查询失败，数据为空！";
                     rootbanner.CXDateTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                     rootList.Add(rootbanner);
-                    responseStringbanner =
                     responseStringbanner = JsonConvert.SerializeObject(rootList);
                     responseStringbanner = responseStringbanner.Substring(1, responseStringbanner.Length - 2);
 
@@ -542,7 +530,6 @@ namespace SeldeTix
                     rootbanner.Message = "失败" + ex.Message.Substring(0, Math.Min(20, ex.Message.Length));
                     rootbanner.CXDateTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                     rootList.Add(rootbanner);
-                    responseStringbanner =
                     responseStringbanner = JsonConvert.SerializeObject(rootList);
                     responseStringbanner = responseStringbanner.Substring(1, responseStringbanner.Length - 2);
 
@@ -559,7 +546,6 @@ namespace SeldeTix
                     rootbanner.Message = "查询失败,数据为空!";
                     rootbanner.CXDateTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                     rootList.Add(rootbanner);
-                    responseStringbanner =
                     responseStringbanner = JsonConvert.SerializeObject(rootList);
                     responseStringbanner = responseStringbanner.Substring(1, responseStringbanner.Length - 2);
 
@@ -629,7 +615,6 @@ namespace SeldeTix
                     rootbanner.Message = "失败" + ex.Message.Substring(0, Math.Min(20, ex.Message.Length));
                     rootbanner.CXDateTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                     rootList.Add(rootbanner);
-                    responseStringbanner =
                     responseStringbanner = JsonConvert.SerializeObject(rootList);
                     responseStringbanner = responseStringbanner.Substring(1, responseStringbanner.Length - 2);
 
@@ -647,7 +632,6 @@ namespace SeldeTix
                     rootbanner.Message = "查询失败，数据为空！";
                     rootbanner.CXDateTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                     rootList.Add(rootbanner);
-                    responseStringbanner =
                     responseStringbanner = JsonConvert.SerializeObject(rootList);
                     responseStringbanner = responseStringbanner.Substring(1, responseStringbanner.Length - 2);
 
@@ -924,7 +908,6 @@ namespace SeldeTix
                 }
                 WriteLogs("Website_Log", "CompanynewsSel查询", "进入添加,传入数据为" + title + "|" + description + "|" + data + "|" + thumb + "|" + BL10);
                 List<CompanynewsPic> pics = new List<CompanynewsPic>();
-                DataTable users = new DataTable();
                 List<Comp> rootList = new List<Comp>();
                 Comp root = new Comp();
                 string responseString = "";
@@ -993,7 +976,6 @@ namespace SeldeTix
             {
                 WriteLogs("Website_Log", "CompanynewsUpdate修改", "修改传入数据" + ID + "|" + title + "|" + data + "|" + description + "|" + thumb + "|" + BL10);
                 List<CompanynewsPic> pics = new List<CompanynewsPic>();
-                DataTable users = new DataTable();
                 List<Comp> rootList = new List<Comp>();
                 Comp root = new Comp();
                 string responseString = "";
@@ -1060,7 +1042,6 @@ namespace SeldeTix
             {
                 WriteLogs("Website_Log", "CompanynewsDelete删除", "删除传入数据" + ID);
                 List<CompanynewsPic> pics = new List<CompanynewsPic>();
-                DataTable users = new DataTable();
                 List<Comp> rootList = new List<Comp>();
                 Comp root = new Comp();
                 string responseString = "";
@@ -1141,7 +1122,6 @@ namespace SeldeTix
             {
                 WriteLogs("Website_Log", "CompanyQualificationInsert添加", "添加传入数据" + ID + "|" + title + "|" + img_src);
                 List<CompanyQualificationPic> pics = new List<CompanyQualificationPic>();
-                DataTable users = new DataTable();
                 List<ComQ> rootList = new List<ComQ>();
                 ComQ root = new ComQ();
                 string responseString = "";
@@ -1208,7 +1188,6 @@ namespace SeldeTix
             {
                 WriteLogs("Website_Log", "CompanyQualificationUpdate修改", "修改数据" + ID + "|" + title + "|" + img_src);
                 List<CompanyQualificationPic> pics = new List<CompanyQualificationPic>();
-                DataTable users = new DataTable();
                 List<ComQ> rootList = new List<ComQ>();
                 ComQ root = new ComQ();
                 string responseString = "";
@@ -1277,7 +1256,6 @@ namespace SeldeTix
             {
                 WriteLogs("Website_Log", "删除删除", "删除传入数据" + ID);
                 List<CompanyQualificationPic> pics = new List<CompanyQualificationPic>();
-                DataTable users = new DataTable();
                 List<ComQ> rootList = new List<ComQ>();
                 ComQ root = new ComQ();
                 string responseString = "";
@@ -1358,7 +1336,6 @@ namespace SeldeTix
             {
                 WriteLogs("Website_Log", "ContentInsert添加", "进入添加，传入数据" + ID + "|" + title + "|" + data + "|" + thumb);
                 List<ContentPic> pics = new List<ContentPic>();
-                DataTable users = new DataTable();
                 List<Cont> rootList = new List<Cont>();
                 Cont root = new Cont();
                 string responseString = "";
@@ -1425,7 +1402,6 @@ namespace SeldeTix
             {
                 WriteLogs("Website_Log", "ContentUpdate修改", "进入添加，传入数据" + ID + "|" + title + "|" + data + "|" + thumb);
                 List<ContentPic> pics = new List<ContentPic>();
-                DataTable users = new DataTable();
                 List<Cont> rootList = new List<Cont>();
                 Cont root = new Cont();
                 string responseString = "";
@@ -1493,7 +1469,6 @@ namespace SeldeTix
             {
                 WriteLogs("Website_Log", "ContentDelete删除", "进入删除，传入数据" + ID);
                 List<ContentPic> pics = new List<ContentPic>();
-                DataTable users = new DataTable();
                 List<Cont> rootList = new List<Cont>();
                 Cont root = new Cont();
                 string responseString = "";
@@ -1584,7 +1559,6 @@ namespace SeldeTix
                 }
                 WriteLogs("Website_Log", "CooperationInsert添加", "传入添加数据" + ID + "|" + title + "|" + data + "|" + thumb + "|" + BL10);
                 List<CooperationPic> pics = new List<CooperationPic>();
-                DataTable users = new DataTable();
                 List<Coop> rootList = new List<Coop>();
                 Coop root = new Coop();
                 int lout = -1;
@@ -1651,7 +1625,6 @@ namespace SeldeTix
             {
                 WriteLogs("Website_Log", "CooperationUpdate修改", "传入修改数据" + ID + "|" + title + "|" + data + "|" + thumb + "|" + BL10);
                 List<CooperationPic> pics = new List<CooperationPic>();
-                DataTable users = new DataTable();
                 List<Coop> rootList = new List<Coop>();
                 Coop root = new Coop();
                 int lout = -1;
@@ -1718,7 +1691,6 @@ namespace SeldeTix
             {
                 WriteLogs("Website_Log", "CooperationDelete删除", "传入删除数据" + ID);
                 List<CooperationPic> pics = new List<CooperationPic>();
-                DataTable users = new DataTable();
                 List<Coop> rootList = new List<Coop>();
                 Coop root = new Coop();
                 int lout = -1;
@@ -1799,7 +1771,6 @@ namespace SeldeTix
             {
                 WriteLogs("Website_Log", "MediaInsert添加", "进入添加,传入数据" + ID + "|" + title + "|" + VideoPath);
                 List<MediaPic> pics = new List<MediaPic>();
-                DataTable users = new DataTable();
                 List<Med> rootList = new List<Med>();
                 Med root = new Med();
                 int lout = -1;
@@ -1866,7 +1837,6 @@ namespace SeldeTix
             {
                 WriteLogs("Website_Log", "MediaUpdate修改", "进入修改,传入数据" + ID + "|" + title + "|" + VideoPath);
                 List<MediaPic> pics = new List<MediaPic>();
-                DataTable users = new DataTable();
                 List<Med> rootList = new List<Med>();
                 Med root = new Med();
                 string responseString = "";
@@ -1934,7 +1904,6 @@ namespace SeldeTix
             {
                 WriteLogs("Website_Log", "MediaDelete删除", "进入删除,传入数据" + ID);
                 List<MediaPic> pics = new List<MediaPic>();
-                DataTable users = new DataTable();
                 List<Med> rootList = new List<Med>();
                 Med root = new Med();
                 string responseString = "";
@@ -2521,7 +2490,7 @@ namespace SeldeTix
                 root = new Webs();
                 root.WebsitedetailsData = pics;
                 root.ResultCode = 0;
-                root.Message = "/Image/" + type + "/" + dateTime + "." + ImageGS ?? "";
+                root.Message = "/Image/" + type + "/" + dateTime + "." + ImageGS;
                 root.CXDateTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                 rootList.Add(root);
                 WriteLogs("Website_Log", "WebsitedetailsSelt图片保存", "图片保存数据转JSON格式输出");

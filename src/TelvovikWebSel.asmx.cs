@@ -687,13 +687,13 @@ namespace SeldeTix
                 WriteLogs("Website_Log", "BannerSel添加", "进入添加,传入数据为" + title + "|" + description + "|" + thumb);
                 List<BannerPic> pics = new List<BannerPic>();
                 List<Root> rootList = new List<Root>();
-                int users = -1;
+                int rowsAffected = -1;
                 Root root = new Root();
                 string responseString = "";
                 try
                 {
                     WriteLogs("Website_Log", "BannerSel添加", "添加数据库内容");
-                    users = SQLDBHelper.ExecuteCommand(string.Format("exec [BannerTable_Insert] '{0}','{1}','{2}'", SqlSafe(title), SqlSafe(description), SqlSafe(thumb)));
+                    rowsAffected = SQLDBHelper.ExecuteCommand(string.Format("exec [BannerTable_Insert] '{0}','{1}','{2}'", SqlSafe(title), SqlSafe(description), SqlSafe(thumb)));
                 }
                 catch (Exception ex)
                 {
@@ -712,7 +712,7 @@ namespace SeldeTix
                     Context.Response.Write(responseString);
                     Context.Response.End();
                 }
-                if (users <= 0)
+                if (rowsAffected <= 0)
                 {
                     WriteLogs("Website_Log", "BannerSel添加", "添加数据库失败");
                     root = new Root();
@@ -752,12 +752,12 @@ namespace SeldeTix
                 WriteLogs("Website_Log", "BannerSel修改", "进入修改,传入数据为" + title + "|" + description + "|" + thumb + "|" + ID);
                 List<BannerPic> pics = new List<BannerPic>();
                 List<Root> rootList = new List<Root>();
-                int users = -1;
+                int rowsAffected = -1;
                 Root root = new Root();
                 string responseString = "";
                 try
                 {
-                    users = SQLDBHelper.ExecuteCommand(string.Format("exec [BannerTable_Update] '{0}','{1}','{2}','{3}'", SqlSafe(ID), SqlSafe(title), SqlSafe(description), SqlSafe(thumb)));
+                    rowsAffected = SQLDBHelper.ExecuteCommand(string.Format("exec [BannerTable_Update] '{0}','{1}','{2}','{3}'", SqlSafe(ID), SqlSafe(title), SqlSafe(description), SqlSafe(thumb)));
                 }
                 catch (Exception ex)
                 {
@@ -777,7 +777,7 @@ namespace SeldeTix
 
                     Context.Response.End();
                 }
-                if (users <= 0)
+                if (rowsAffected <= 0)
                 {
                     WriteLogs("Website_Log", "BannerUpdate修改", "修改数据库失败");
                     root = new Root();
@@ -818,13 +818,13 @@ namespace SeldeTix
                 WriteLogs("Website_Log", "BannerDelete删除", "进入删除,传入数据为" + ID);
                 List<BannerPic> pics = new List<BannerPic>();
                 List<Root> rootList = new List<Root>();
-                int deleUser = -1;
+                int rowsAffected = -1;
                 Root root = new Root();
                 string responseString = "";
                 try
                 {
                     WriteLogs("Website_Log", "BannerDelete删除", "修改开始调用");
-                    deleUser = SQLDBHelper.ExecuteCommand(
+                    rowsAffected = SQLDBHelper.ExecuteCommand(
                         string.Format("exec [BannerTable_Delete] '{0}'", SqlSafe(ID)));
                 }
                 catch (Exception ex)
@@ -845,7 +845,7 @@ namespace SeldeTix
                     Context.Response.End();
                 }
 
-                if (deleUser <= 0)
+                if (rowsAffected <= 0)
                 {
                     WriteLogs("Website_Log", "BannerDelete删除", "删除失败");
                     root = new Root();
@@ -911,11 +911,11 @@ namespace SeldeTix
                 List<Comp> rootList = new List<Comp>();
                 Comp root = new Comp();
                 string responseString = "";
-                int lout = -1;
+                int rowsAffected = -1;
                 try
                 {
                     WriteLogs("Website_Log", "CompanynewsSel添加", "进入添加,查询数据中");
-                    lout = SQLDBHelper.ExecuteCommand(string.Format("exec [CompanynewsTable_Insert] '{0}','{1}','{2}','{3}','{4}'", SqlSafe(title), SqlSafe(description), SqlSafe(data), SqlSafe(thumb), SqlSafe(BL10)));
+                    rowsAffected = SQLDBHelper.ExecuteCommand(string.Format("exec [CompanynewsTable_Insert] '{0}','{1}','{2}','{3}','{4}'", SqlSafe(title), SqlSafe(description), SqlSafe(data), SqlSafe(thumb), SqlSafe(BL10)));
                 }
                 catch (Exception ex)
                 {
@@ -935,7 +935,7 @@ namespace SeldeTix
                     Context.Response.Write(responseString);
                     Context.Response.End();
                 }
-                if (lout <= 0)
+                if (rowsAffected <= 0)
                 {
                     WriteLogs("Website_Log", "CompanynewsSel添加", "添加失败");
                     root = new Comp();
@@ -979,11 +979,11 @@ namespace SeldeTix
                 List<Comp> rootList = new List<Comp>();
                 Comp root = new Comp();
                 string responseString = "";
-                int lout = -1;
+                int rowsAffected = -1;
                 try
                 {
                     WriteLogs("Website_Log", "CompanynewsUpdate修改", "修改数据中");
-                    lout = SQLDBHelper.ExecuteCommand(string.Format("exec [CompanynewsTable_Update] '{0}','{1}','{2}','{3}','{4}','{5}'", SqlSafe(ID), SqlSafe(title), SqlSafe(description), SqlSafe(data), SqlSafe(thumb), SqlSafe(BL10)));
+                    rowsAffected = SQLDBHelper.ExecuteCommand(string.Format("exec [CompanynewsTable_Update] '{0}','{1}','{2}','{3}','{4}','{5}'", SqlSafe(ID), SqlSafe(title), SqlSafe(description), SqlSafe(data), SqlSafe(thumb), SqlSafe(BL10)));
                 }
                 catch (Exception ex)
                 {
@@ -1003,7 +1003,7 @@ namespace SeldeTix
                     Context.Response.End();
                 }
 
-                if (lout <= 0)
+                if (rowsAffected <= 0)
                 {
                     WriteLogs("Website_Log", "CompanynewsUpdate修改", "修改数据失败");
                     root = new Comp();
@@ -1045,11 +1045,11 @@ namespace SeldeTix
                 List<Comp> rootList = new List<Comp>();
                 Comp root = new Comp();
                 string responseString = "";
-                int lout = -1;
+                int rowsAffected = -1;
                 try
                 {
                     WriteLogs("Website_Log", "CompanynewsDelete删除", "删除数据中");
-                    lout = SQLDBHelper.ExecuteCommand(string.Format("exec [CompanynewsTable_Delete] '{0}'", SqlSafe(ID)));
+                    rowsAffected = SQLDBHelper.ExecuteCommand(string.Format("exec [CompanynewsTable_Delete] '{0}'", SqlSafe(ID)));
                 }
                 catch (Exception ex)
                 {
@@ -1068,7 +1068,7 @@ namespace SeldeTix
                     Context.Response.Write(responseString);
                     Context.Response.End();
                 }
-                if (lout <= 0)
+                if (rowsAffected <= 0)
                 {
                     WriteLogs("Website_Log", "CompanynewsDelete删除", "删除失败");
                     root = new Comp();
@@ -1125,11 +1125,11 @@ namespace SeldeTix
                 List<ComQ> rootList = new List<ComQ>();
                 ComQ root = new ComQ();
                 string responseString = "";
-                int lout = -1;
+                int rowsAffected = -1;
                 try
                 {
                     WriteLogs("Website_Log", "CompanyQualificationInsert添加", "添加传入数据");
-                    lout = SQLDBHelper.ExecuteCommand(
+                    rowsAffected = SQLDBHelper.ExecuteCommand(
                         string.Format("exec [CompanyQualificationTable_Insert] '{0}','{1}' ", SqlSafe(title), SqlSafe(img_src)));
                 }
                 catch (Exception ex)
@@ -1149,7 +1149,7 @@ namespace SeldeTix
                     Context.Response.Write(responseString);
                     Context.Response.End();
                 }
-                if (lout <= 0)
+                if (rowsAffected <= 0)
                 {
                     WriteLogs("Website_Log", "CompanyQualificationInsert添加", "添加失败");
                     root = new ComQ();
@@ -1191,11 +1191,11 @@ namespace SeldeTix
                 List<ComQ> rootList = new List<ComQ>();
                 ComQ root = new ComQ();
                 string responseString = "";
-                int lout = -1;
+                int rowsAffected = -1;
                 try
                 {
                     WriteLogs("Website_Log", "CompanyQualificationUpdate修改", "修改数据中");
-                    lout = SQLDBHelper.ExecuteCommand(string.Format
+                    rowsAffected = SQLDBHelper.ExecuteCommand(string.Format
                     ("exec [CompanyQualificationTable_Update] '{0}','{1}','{2}' ", SqlSafe(ID), SqlSafe(title), SqlSafe(img_src)));
                 }
                 catch (Exception ex)
@@ -1216,7 +1216,7 @@ namespace SeldeTix
                     Context.Response.End();
                 }
 
-                if (lout <= 0)
+                if (rowsAffected <= 0)
                 {
                     WriteLogs("Website_Log", "CompanyQualificationUpdate修改", "修改失败");
                     root = new ComQ();
@@ -1259,11 +1259,11 @@ namespace SeldeTix
                 List<ComQ> rootList = new List<ComQ>();
                 ComQ root = new ComQ();
                 string responseString = "";
-                int lout = -1;
+                int rowsAffected = -1;
                 try
                 {
                     WriteLogs("Website_Log", "删除删除", "删除数据中");
-                    lout = SQLDBHelper.ExecuteCommand(string.Format("exec [CompanyQualificationTable_Delete] '{0}'", SqlSafe(ID)));
+                    rowsAffected = SQLDBHelper.ExecuteCommand(string.Format("exec [CompanyQualificationTable_Delete] '{0}'", SqlSafe(ID)));
                 }
                 catch (Exception ex)
                 {
@@ -1282,7 +1282,7 @@ namespace SeldeTix
                     Context.Response.Write(responseString);
                     Context.Response.End();
                 }
-                if (lout <= 0)
+                if (rowsAffected <= 0)
                 {
                     WriteLogs("Website_Log", "删除删除", "删除数据错误");
                     root = new ComQ();
@@ -1339,11 +1339,11 @@ namespace SeldeTix
                 List<Cont> rootList = new List<Cont>();
                 Cont root = new Cont();
                 string responseString = "";
-                int lout = -1;
+                int rowsAffected = -1;
                 try
                 {
                     WriteLogs("Website_Log", "ContentInsert添加", "添加数据中");
-                    lout = SQLDBHelper.ExecuteCommand(
+                    rowsAffected = SQLDBHelper.ExecuteCommand(
                     string.Format("exec [ContentTable_Insert] '{0}','{1}','{2}'", SqlSafe(thumb), SqlSafe(data), SqlSafe(title)));
                 }
                 catch (Exception ex)
@@ -1363,7 +1363,7 @@ namespace SeldeTix
                     Context.Response.Write(responseString);
                     Context.Response.End();
                 }
-                if (lout <= 0)
+                if (rowsAffected <= 0)
                 {
                     WriteLogs("Website_Log", "ContentInsert添加", "添加数据失败");
                     root = new Cont();
@@ -1405,11 +1405,11 @@ namespace SeldeTix
                 List<Cont> rootList = new List<Cont>();
                 Cont root = new Cont();
                 string responseString = "";
-                int lout = -1;
+                int rowsAffected = -1;
                 try
                 {
                     WriteLogs("Website_Log", "ContentUpdate修改", "添加数据中");
-                    lout = SQLDBHelper.ExecuteCommand(
+                    rowsAffected = SQLDBHelper.ExecuteCommand(
                             string.Format("exec [ContentTable_Update] '{0}','{1}','{2}','{3}'", SqlSafe(ID), SqlSafe(thumb), SqlSafe(data), SqlSafe(title)));
                 }
                 catch (Exception ex)
@@ -1430,7 +1430,7 @@ namespace SeldeTix
                     Context.Response.End();
                 }
 
-                if (lout <= 0)
+                if (rowsAffected <= 0)
                 {
                     WriteLogs("Website_Log", "ContentUpdate修改", "添加数据错误");
                     root = new Cont();
@@ -1472,11 +1472,11 @@ namespace SeldeTix
                 List<Cont> rootList = new List<Cont>();
                 Cont root = new Cont();
                 string responseString = "";
-                int lout = -1;
+                int rowsAffected = -1;
                 try
                 {
                     WriteLogs("Website_Log", "ContentDelete删除", "删除数据中");
-                    lout = SQLDBHelper.ExecuteCommand(
+                    rowsAffected = SQLDBHelper.ExecuteCommand(
                         string.Format("exec [ContentTable_Delete] '{0}'", SqlSafe(ID)));
                 }
                 catch (Exception ex)
@@ -1497,7 +1497,7 @@ namespace SeldeTix
                     Context.Response.End();
                 }
 
-                if (lout <= 0)
+                if (rowsAffected <= 0)
                 {
                     WriteLogs("Website_Log", "ContentDelete删除", "删除数据错误");
                     root = new Cont();
@@ -1561,12 +1561,12 @@ namespace SeldeTix
                 List<CooperationPic> pics = new List<CooperationPic>();
                 List<Coop> rootList = new List<Coop>();
                 Coop root = new Coop();
-                int lout = -1;
+                int rowsAffected = -1;
                 string responseString = "";
                 try
                 {
                     WriteLogs("Website_Log", "CooperationInsert添加", "添加数据中");
-                    lout = SQLDBHelper.ExecuteCommand(
+                    rowsAffected = SQLDBHelper.ExecuteCommand(
                         string.Format("exec [CooperationTable_Insert] '{0}','{1}','{2}','{3}'", SqlSafe(thumb), SqlSafe(data), SqlSafe(title), SqlSafe(BL10)));
                 }
                 catch (Exception ex)
@@ -1586,7 +1586,7 @@ namespace SeldeTix
                     Context.Response.Write(responseString);
                     Context.Response.End();
                 }
-                if (lout <= 0)
+                if (rowsAffected <= 0)
                 {
                     WriteLogs("Website_Log", "CooperationInsert添加", "添加数据错误");
                     root = new Coop();
@@ -1627,12 +1627,12 @@ namespace SeldeTix
                 List<CooperationPic> pics = new List<CooperationPic>();
                 List<Coop> rootList = new List<Coop>();
                 Coop root = new Coop();
-                int lout = -1;
+                int rowsAffected = -1;
                 string responseString = "";
                 try
                 {
                     WriteLogs("Website_Log", "CooperationUpdate修改", "传入修改数据中");
-                    lout = SQLDBHelper.ExecuteCommand(
+                    rowsAffected = SQLDBHelper.ExecuteCommand(
                             string.Format("exec [CooperationTable_Update] '{0}','{1}','{2}','{3}','{4}'", SqlSafe(ID), SqlSafe(thumb), SqlSafe(data), SqlSafe(title), SqlSafe(BL10)));
                 }
                 catch (Exception ex)
@@ -1652,7 +1652,7 @@ namespace SeldeTix
                     Context.Response.Write(responseString);
                     Context.Response.End();
                 }
-                if (lout <= 0)
+                if (rowsAffected <= 0)
                 {
                     WriteLogs("Website_Log", "CooperationUpdate修改", "修改数据错误");
                     root = new Coop();
@@ -1693,12 +1693,12 @@ namespace SeldeTix
                 List<CooperationPic> pics = new List<CooperationPic>();
                 List<Coop> rootList = new List<Coop>();
                 Coop root = new Coop();
-                int lout = -1;
+                int rowsAffected = -1;
                 string responseString = "";
                 try
                 {
                     WriteLogs("Website_Log", "CooperationDelete删除", "删除数据中");
-                    lout = SQLDBHelper.ExecuteCommand(
+                    rowsAffected = SQLDBHelper.ExecuteCommand(
                         string.Format("exec [CooperationTable_Delete] '{0}'", SqlSafe(ID)));
                 }
                 catch (Exception ex)
@@ -1718,7 +1718,7 @@ namespace SeldeTix
                     Context.Response.Write(responseString);
                     Context.Response.End();
                 }
-                if (lout <= 0)
+                if (rowsAffected <= 0)
                 {
                     WriteLogs("Website_Log", "CooperationDelete删除", "删除数据失败");
                     root = new Coop();
@@ -1773,12 +1773,12 @@ namespace SeldeTix
                 List<MediaPic> pics = new List<MediaPic>();
                 List<Med> rootList = new List<Med>();
                 Med root = new Med();
-                int lout = -1;
+                int rowsAffected = -1;
                 string responseString = "";
                 try
                 {
                     WriteLogs("Website_Log", "MediaInsert添加", "查询数据中");
-                    lout = SQLDBHelper.ExecuteCommand(
+                    rowsAffected = SQLDBHelper.ExecuteCommand(
                             string.Format("exec [MediaTable_Insert] '{0}','{1}' ", SqlSafe(VideoPath), SqlSafe(title)));
                 }
                 catch (Exception ex)
@@ -1798,7 +1798,7 @@ namespace SeldeTix
                     Context.Response.Write(responseString);
                     Context.Response.End();
                 }
-                if (lout <= 0)
+                if (rowsAffected <= 0)
                 {
                     WriteLogs("Website_Log", "MediaInsert添加", "查询数据错误");
                     root = new Med();
@@ -1840,11 +1840,11 @@ namespace SeldeTix
                 List<Med> rootList = new List<Med>();
                 Med root = new Med();
                 string responseString = "";
-                int lout = -1;
+                int rowsAffected = -1;
                 try
                 {
                     WriteLogs("Website_Log", "MediaUpdate修改", "修改数据中");
-                    lout = SQLDBHelper.ExecuteCommand(
+                    rowsAffected = SQLDBHelper.ExecuteCommand(
                             string.Format("exec [MediaTable_Update] '{0}','{1}','{2}'", SqlSafe(ID), SqlSafe(VideoPath), SqlSafe(title)));
                 }
                 catch (Exception ex)
@@ -1865,7 +1865,7 @@ namespace SeldeTix
                     Context.Response.End();
                 }
 
-                if (lout <= 0)
+                if (rowsAffected <= 0)
                 {
                     WriteLogs("Website_Log", "MediaUpdate修改", "修改数据错误");
                     root = new Med();
@@ -1907,11 +1907,11 @@ namespace SeldeTix
                 List<Med> rootList = new List<Med>();
                 Med root = new Med();
                 string responseString = "";
-                int lout = -1;
+                int rowsAffected = -1;
                 try
                 {
                     WriteLogs("Website_Log", "MediaDelete删除", "删除数据中");
-                    lout = SQLDBHelper.ExecuteCommand(
+                    rowsAffected = SQLDBHelper.ExecuteCommand(
                         string.Format("exec [MediaTable_Delete] '{0}'", SqlSafe(ID)));
                 }
                 catch (Exception ex)
@@ -1932,7 +1932,7 @@ namespace SeldeTix
                     Context.Response.End();
                 }
 
-                if (lout <= 0)
+                if (rowsAffected <= 0)
                 {
                     WriteLogs("Website_Log", "MediaDelete删除", "删除数据失败");
                     root = new Med();
@@ -1988,13 +1988,13 @@ namespace SeldeTix
                 WriteLogs("Website_Log", "ProductapplicationInsert添加", "进入添加，传入数据" + ID + "|" + title + "|" + data + "|" + thumb);
                 List<ProductapplicationPic> pics = new List<ProductapplicationPic>();
                 List<Prod> rootList = new List<Prod>();
-                int users = -1;
+                int rowsAffected = -1;
                 Prod root = new Prod();
                 string responseString = "";
                 try
                 {
                     WriteLogs("Website_Log", "ProductapplicationInsert添加", "添加数据库内容");
-                    users = SQLDBHelper.ExecuteCommand(string.Format("EXEC ProductapplicationTable_Insert '{0}','{1}','{2}' ", SqlSafe(title), SqlSafe(data), SqlSafe(thumb)));
+                    rowsAffected = SQLDBHelper.ExecuteCommand(string.Format("EXEC ProductapplicationTable_Insert '{0}','{1}','{2}' ", SqlSafe(title), SqlSafe(data), SqlSafe(thumb)));
                 }
                 catch (Exception ex)
                 {
@@ -2013,7 +2013,7 @@ namespace SeldeTix
                     Context.Response.Write(responseString);
                     Context.Response.End();
                 }
-                if (users < 0)
+                if (rowsAffected < 0)
                 {
                     WriteLogs("Website_Log", "ProductapplicationInsert添加", "添加失败");
                     root = new Prod();
@@ -2054,13 +2054,13 @@ namespace SeldeTix
                 WriteLogs("Website_Log", "ProductapplicationUpdate修改", "进入修改，传入数据" + ID + "|" + title + "|" + data + "|" + thumb);
                 List<ProductapplicationPic> pics = new List<ProductapplicationPic>();
                 List<Prod> rootList = new List<Prod>();
-                int users = -1;
+                int rowsAffected = -1;
                 Prod root = new Prod();
                 string responseString = "";
                 try
                 {
                     WriteLogs("Website_Log", "ProductapplicationUpdate修改", "修改数据库内容");
-                    users = SQLDBHelper.ExecuteCommand(string.Format("EXEC ProductapplicationTable_Update '{0}','{1}','{2}' ,'{3}'", SqlSafe(ID), SqlSafe(title), SqlSafe(data), SqlSafe(thumb)));
+                    rowsAffected = SQLDBHelper.ExecuteCommand(string.Format("EXEC ProductapplicationTable_Update '{0}','{1}','{2}' ,'{3}'", SqlSafe(ID), SqlSafe(title), SqlSafe(data), SqlSafe(thumb)));
                 }
                 catch (Exception ex)
                 {
@@ -2079,7 +2079,7 @@ namespace SeldeTix
                     Context.Response.Write(responseString);
                     Context.Response.End();
                 }
-                if (users <= 0)
+                if (rowsAffected <= 0)
                 {
                     WriteLogs("Website_Log", "ProductapplicationUpdate修改", "修改失败");
                     root = new Prod();
@@ -2120,13 +2120,13 @@ namespace SeldeTix
                 WriteLogs("Website_Log", "ProductapplicationDelete删除", "进入删除，传入数据" + ID + "|" + title + "|" + data + "|" + thumb);
                 List<ProductapplicationPic> pics = new List<ProductapplicationPic>();
                 List<Prod> rootList = new List<Prod>();
-                int users = -1;
+                int rowsAffected = -1;
                 Prod root = new Prod();
                 string responseString = "";
                 try
                 {
                     WriteLogs("Website_Log", "ProductapplicationDelete删除", "删除数据库内容");
-                    users = SQLDBHelper.ExecuteCommand(string.Format("EXEC ProductapplicationTable_Delete'{0}' ", SqlSafe(ID)));
+                    rowsAffected = SQLDBHelper.ExecuteCommand(string.Format("EXEC ProductapplicationTable_Delete'{0}' ", SqlSafe(ID)));
                 }
                 catch (Exception ex)
                 {
@@ -2145,7 +2145,7 @@ namespace SeldeTix
                     Context.Response.Write(responseString);
                     Context.Response.End();
                 }
-                if (users <= 0)
+                if (rowsAffected <= 0)
                 {
                     WriteLogs("Website_Log", "ProductapplicationDelete删除", "删除失败");
                     root = new Prod();
@@ -2203,13 +2203,13 @@ namespace SeldeTix
                 WriteLogs("Website_Log", "WebsitedetailsSel添加", "进入添加，传入数据" + ID + "|" + title + "|" + data + "|" + description + "|" + NewsID);
                 List<WebsitedetailsPic> pics = new List<WebsitedetailsPic>();
                 List<Webs> rootList = new List<Webs>();
-                int users = -1;
+                int rowsAffected = -1;
                 Webs root = new Webs();
                 string responseString = "";
                 try
                 {
                     WriteLogs("Website_Log", "WebsitedetailsSel添加", "添加数据库内容");
-                    users = SQLDBHelper.ExecuteCommand(
+                    rowsAffected = SQLDBHelper.ExecuteCommand(
                         string.Format("EXEC WebsitedetailsTable_Insert '{0}','{1}','{2}','{3}'", SqlSafe(title), SqlSafe(data), SqlSafe(description), SqlSafe(NewsID)));
                 }
                 catch (Exception ex)
@@ -2229,7 +2229,7 @@ namespace SeldeTix
                     Context.Response.Write(responseString);
                     Context.Response.End();
                 }
-                if (users < 0)
+                if (rowsAffected < 0)
                 {
                     WriteLogs("Website_Log", "WebsitedetailsSel添加", "添加失败");
                     root = new Webs();
@@ -2270,13 +2270,13 @@ namespace SeldeTix
                 WriteLogs("Website_Log", "WebsitedetailsUpdate修改", "进入修改，传入数据" + ID + "|" + title + "|" + data + "|" + description + "|" + NewsID);
                 List<WebsitedetailsPic> pics = new List<WebsitedetailsPic>();
                 List<Webs> rootList = new List<Webs>();
-                int users = -1;
+                int rowsAffected = -1;
                 Webs root = new Webs();
                 string responseString = "";
                 try
                 {
                     WriteLogs("Website_Log", "WebsitedetailsUpdate修改", "修改数据库内容");
-                    users = SQLDBHelper.ExecuteCommand(
+                    rowsAffected = SQLDBHelper.ExecuteCommand(
                         string.Format("EXEC WebsitedetailsTable_Update '{0}','{1}','{2}','{3}','{4}'", SqlSafe(ID), SqlSafe(title), SqlSafe(data), SqlSafe(description), SqlSafe(NewsID)));
                 }
                 catch (Exception ex)
@@ -2296,7 +2296,7 @@ namespace SeldeTix
                     Context.Response.Write(responseString);
                     Context.Response.End();
                 }
-                if (users <= 0)
+                if (rowsAffected <= 0)
                 {
                     root = new Webs();
                     root.WebsitedetailsData = pics;
@@ -2335,13 +2335,13 @@ namespace SeldeTix
                 WriteLogs("Website_Log", "WebsitedetailsDelete删除", "进入删除");
                 List<WebsitedetailsPic> pics = new List<WebsitedetailsPic>();
                 List<Webs> rootList = new List<Webs>();
-                int users = -1;
+                int rowsAffected = -1;
                 Webs root = new Webs();
                 string responseString = "";
                 try
                 {
                     WriteLogs("Website_Log", "WebsitedetailsDelete删除", "删除数据库内容");
-                    users = SQLDBHelper.ExecuteCommand(string.Format("EXEC WebsitedetailsTable_Delete '{0}'", SqlSafe(ID)));
+                    rowsAffected = SQLDBHelper.ExecuteCommand(string.Format("EXEC WebsitedetailsTable_Delete '{0}'", SqlSafe(ID)));
                 }
                 catch (Exception ex)
                 {
@@ -2360,7 +2360,7 @@ namespace SeldeTix
                     Context.Response.Write(responseString);
                     Context.Response.End();
                 }
-                if (users <= 0)
+                if (rowsAffected <= 0)
                 {
                     WriteLogs("Website_Log", "WebsitedetailsDelete删除", "删除失败");
                     root = new Webs();

@@ -82,14 +82,14 @@ namespace SeldeTix
                 WriteLogs("Website_Log", "BannerSel查询", "查询数据库成功");
                 for (int i = 0; i < dtBannerYypeInf.Rows.Count; i++)
                 {
-                    BannerPic piclist = new BannerPic();
+                    BannerPic pic = new BannerPic();
 
-                    piclist.ID = dtBannerYypeInf.Rows[i]["ID"].ToString();
-                    piclist.title = dtBannerYypeInf.Rows[i]["title"].ToString();
-                    piclist.description = dtBannerYypeInf.Rows[i]["description"].ToString();
-                    piclist.thumb = dtBannerYypeInf.Rows[i]["thumb"].ToString();
+                    pic.ID = dtBannerYypeInf.Rows[i]["ID"].ToString();
+                    pic.title = dtBannerYypeInf.Rows[i]["title"].ToString();
+                    pic.description = dtBannerYypeInf.Rows[i]["description"].ToString();
+                    pic.thumb = dtBannerYypeInf.Rows[i]["thumb"].ToString();
 
-                    pics.Add(piclist);
+                    pics.Add(pic);
                 }
 
 
@@ -162,14 +162,14 @@ namespace SeldeTix
                 WriteLogs("Website_Log", "CompanynewsSel查询", "查询数据库成功");
                 for (int i = 0; i < dtCompanynesInf.Rows.Count; i++)
                 {
-                    CompanynewsPic piclist = new CompanynewsPic();
+                    CompanynewsPic pic = new CompanynewsPic();
 
-                    piclist.ID = dtCompanynesInf.Rows[i]["ID"].ToString();
-                    piclist.Title = dtCompanynesInf.Rows[i]["Title"].ToString();
-                    piclist.data = dtCompanynesInf.Rows[i]["data"].ToString();
-                    piclist.description = dtCompanynesInf.Rows[i]["description"].ToString();
-                    piclist.thumb = dtCompanynesInf.Rows[i]["thumb"].ToString();
-                    pics.Add(piclist);
+                    pic.ID = dtCompanynesInf.Rows[i]["ID"].ToString();
+                    pic.Title = dtCompanynesInf.Rows[i]["Title"].ToString();
+                    pic.data = dtCompanynesInf.Rows[i]["data"].ToString();
+                    pic.description = dtCompanynesInf.Rows[i]["description"].ToString();
+                    pic.thumb = dtCompanynesInf.Rows[i]["thumb"].ToString();
+                    pics.Add(pic);
                 }
 
                 rootbanner = new Comp();
@@ -240,12 +240,12 @@ namespace SeldeTix
                 WriteLogs("Website_Log", "CompanyQualificationSel查询", "查询数据库成功");
                 for (int i = 0; i < dtCompanyQualificationInf.Rows.Count; i++)
                 {
-                    CompanyQualificationPic piclist = new CompanyQualificationPic();
+                    CompanyQualificationPic pic = new CompanyQualificationPic();
 
-                    piclist.ID = dtCompanyQualificationInf.Rows[i]["ID"].ToString();
-                    piclist.title = dtCompanyQualificationInf.Rows[i]["title"].ToString();
-                    piclist.img_src = dtCompanyQualificationInf.Rows[i]["img_src"].ToString();
-                    pics.Add(piclist);
+                    pic.ID = dtCompanyQualificationInf.Rows[i]["ID"].ToString();
+                    pic.title = dtCompanyQualificationInf.Rows[i]["title"].ToString();
+                    pic.img_src = dtCompanyQualificationInf.Rows[i]["img_src"].ToString();
+                    pics.Add(pic);
                 }
 
                 rootbanner = new ComQ();
@@ -316,13 +316,13 @@ namespace SeldeTix
                 WriteLogs("Website_Log", "CooperationSel查询", "查询数据库成功");
                 for (int i = 0; i < dtCooperationInf.Rows.Count; i++)
                 {
-                    CooperationPic piclist = new CooperationPic();
+                    CooperationPic pic = new CooperationPic();
 
-                    piclist.ID = dtCooperationInf.Rows[i]["ID"].ToString();
-                    piclist.title = dtCooperationInf.Rows[i]["title"].ToString();
-                    piclist.data = dtCooperationInf.Rows[i]["data"].ToString();
-                    piclist.thumb = dtCooperationInf.Rows[i]["thumb"].ToString();
-                    pics.Add(piclist);
+                    pic.ID = dtCooperationInf.Rows[i]["ID"].ToString();
+                    pic.title = dtCooperationInf.Rows[i]["title"].ToString();
+                    pic.data = dtCooperationInf.Rows[i]["data"].ToString();
+                    pic.thumb = dtCooperationInf.Rows[i]["thumb"].ToString();
+                    pics.Add(pic);
                 }
 
                 rootbanner = new Coop();
@@ -393,11 +393,11 @@ namespace SeldeTix
                 WriteLogs("Website_Log", "MediaSel查询", "查询数据库成功");
                 for (int i = 0; i < dtMediaInf.Rows.Count; i++)
                 {
-                    MediaPic piclist = new MediaPic();
-                    piclist.ID = dtMediaInf.Rows[i]["ID"].ToString();
-                    piclist.title = dtMediaInf.Rows[i]["title"].ToString();
-                    piclist.VideoPath = dtMediaInf.Rows[i]["VideoPath"].ToString();
-                    pics.Add(piclist);
+                    MediaPic pic = new MediaPic();
+                    pic.ID = dtMediaInf.Rows[i]["ID"].ToString();
+                    pic.title = dtMediaInf.Rows[i]["title"].ToString();
+                    pic.VideoPath = dtMediaInf.Rows[i]["VideoPath"].ToString();
+                    pics.Add(pic);
                 }
 
                 rootbanner = new Med();
@@ -468,12 +468,12 @@ namespace SeldeTix
                 WriteLogs("Website_Log", "ProductapplicationSel", "查询数据库成功");
                 for (int i = 0; i < dtProductapplicationInf.Rows.Count; i++)
                 {
-                    ProductapplicationPic piclist = new ProductapplicationPic();
-                    piclist.ID = dtProductapplicationInf.Rows[i]["ID"].ToString();
-                    piclist.title = dtProductapplicationInf.Rows[i]["title"].ToString();
-                    piclist.data = dtProductapplicationInf.Rows[i]["data"].ToString();
-                    piclist.thumb = dtProductapplicationInf.Rows[i]["thumb"].ToString();
-                    pics.Add(piclist);
+                    ProductapplicationPic pic = new ProductapplicationPic();
+                    pic.ID = dtProductapplicationInf.Rows[i]["ID"].ToString();
+                    pic.title = dtProductapplicationInf.Rows[i]["title"].ToString();
+                    pic.data = dtProductapplicationInf.Rows[i]["data"].ToString();
+                    pic.thumb = dtProductapplicationInf.Rows[i]["thumb"].ToString();
+                    pics.Add(pic);
                 }
 
                 rootbanner = new Prod();
@@ -557,12 +557,12 @@ namespace SeldeTix
                 WriteLogs("Website_Log", "WebsitedetailsSel查询", "查询数据库成功");
                 for (int i = 0; i < dtWebsitedetailsInf.Rows.Count; i++)
                 {
-                    WebsitedetailsPic piclist = new WebsitedetailsPic();
-                    piclist.ID = dtWebsitedetailsInf.Rows[i]["ID"].ToString();
-                    piclist.Title = dtWebsitedetailsInf.Rows[i]["Title"].ToString();
-                    piclist.data = dtWebsitedetailsInf.Rows[i]["data"].ToString();
-                    piclist.BL10 = dtWebsitedetailsInf.Rows[i]["BL10"].ToString();
-                    pics.Add(piclist);
+                    WebsitedetailsPic pic = new WebsitedetailsPic();
+                    pic.ID = dtWebsitedetailsInf.Rows[i]["ID"].ToString();
+                    pic.Title = dtWebsitedetailsInf.Rows[i]["Title"].ToString();
+                    pic.data = dtWebsitedetailsInf.Rows[i]["data"].ToString();
+                    pic.BL10 = dtWebsitedetailsInf.Rows[i]["BL10"].ToString();
+                    pics.Add(pic);
                 }
 
                 rootbanner = new Webs();
@@ -641,13 +641,13 @@ namespace SeldeTix
                 WriteLogs("Website_Log", "ContentSel查询", "查询数据库成功");
                 for (int i = 0; i < dtContentInf.Rows.Count; i++)
                 {
-                    ContentPic piclist = new ContentPic();
+                    ContentPic pic = new ContentPic();
 
-                    piclist.ID = dtContentInf.Rows[i]["ID"].ToString();
-                    piclist.title = dtContentInf.Rows[i]["title"].ToString();
-                    piclist.data = dtContentInf.Rows[i]["data"].ToString();
-                    piclist.BL10 = dtContentInf.Rows[i]["BL10"].ToString();
-                    pics.Add(piclist);
+                    pic.ID = dtContentInf.Rows[i]["ID"].ToString();
+                    pic.title = dtContentInf.Rows[i]["title"].ToString();
+                    pic.data = dtContentInf.Rows[i]["data"].ToString();
+                    pic.BL10 = dtContentInf.Rows[i]["BL10"].ToString();
+                    pics.Add(pic);
                 }
 
                 rootbanner = new Cont();

@@ -37,13 +37,13 @@ namespace SeldeTix
                 WriteLogs("Website_Log", "BannerSel查询", "进入查询");
                 List<BannerPic> pics = new List<BannerPic>();
                 List<Root> rootList = new List<Root>();
-                DataTable dtBannerYypeInf = new DataTable();
+                DataTable dtBannerInf = new DataTable();
                 Root rootbanner = new Root();
                 string responseStringbanner = "";
                 try
                 {
                     WriteLogs("Website_Log", "BannerSel查询", "查询数据库内容");
-                    dtBannerYypeInf = SQLDBHelper.GetDataSet("EXEC BannerTable_Select ");
+                    dtBannerInf = SQLDBHelper.GetDataSet("EXEC BannerTable_Select ");
                 }
                 catch (Exception ex)
                 {
@@ -62,7 +62,7 @@ namespace SeldeTix
                     Context.Response.Write(responseStringbanner);
                     Context.Response.End();
                 }
-                if (dtBannerYypeInf.Rows.Count <= 0)
+                if (dtBannerInf.Rows.Count <= 0)
                 {
                     WriteLogs("Website_Log", "BannerSel查询", "查询数据为空");
                     rootbanner = new Root();
@@ -80,14 +80,14 @@ namespace SeldeTix
                     Context.Response.End();
                 }
                 WriteLogs("Website_Log", "BannerSel查询", "查询数据库成功");
-                for (int i = 0; i < dtBannerYypeInf.Rows.Count; i++)
+                for (int i = 0; i < dtBannerInf.Rows.Count; i++)
                 {
                     BannerPic pic = new BannerPic();
 
-                    pic.ID = dtBannerYypeInf.Rows[i]["ID"].ToString();
-                    pic.title = dtBannerYypeInf.Rows[i]["title"].ToString();
-                    pic.description = dtBannerYypeInf.Rows[i]["description"].ToString();
-                    pic.thumb = dtBannerYypeInf.Rows[i]["thumb"].ToString();
+                    pic.ID = dtBannerInf.Rows[i]["ID"].ToString();
+                    pic.title = dtBannerInf.Rows[i]["title"].ToString();
+                    pic.description = dtBannerInf.Rows[i]["description"].ToString();
+                    pic.thumb = dtBannerInf.Rows[i]["thumb"].ToString();
 
                     pics.Add(pic);
                 }
@@ -117,13 +117,13 @@ namespace SeldeTix
                 WriteLogs("Website_Log", "CompanynewsSel查询", "进入查询");
                 List<CompanynewsPic> pics = new List<CompanynewsPic>();
                 List<Comp> rootList = new List<Comp>();
-                DataTable dtCompanynesInf = new DataTable();
+                DataTable dtCompanynewsInf = new DataTable();
                 Comp rootbanner = new Comp();
                 string responseStringbanner = "";
                 try
                 {
                     WriteLogs("Website_Log", "CompanynewsSel查询", "查询数据库内容");
-                    dtCompanynesInf = SQLDBHelper.GetDataSet("EXEC CompanynewsTable_Select");
+                    dtCompanynewsInf = SQLDBHelper.GetDataSet("EXEC CompanynewsTable_Select");
                 }
                 catch (Exception ex)
                 {
@@ -142,7 +142,7 @@ namespace SeldeTix
                     Context.Response.Write(responseStringbanner);
                     Context.Response.End();
                 }
-                if (dtCompanynesInf.Rows.Count <= 0)
+                if (dtCompanynewsInf.Rows.Count <= 0)
                 {
                     WriteLogs("Website_Log", "CompanynewsSel查询", "查询数据为空！");
                     rootbanner = new Comp();
@@ -160,15 +160,15 @@ namespace SeldeTix
                     Context.Response.End();
                 }
                 WriteLogs("Website_Log", "CompanynewsSel查询", "查询数据库成功");
-                for (int i = 0; i < dtCompanynesInf.Rows.Count; i++)
+                for (int i = 0; i < dtCompanynewsInf.Rows.Count; i++)
                 {
                     CompanynewsPic pic = new CompanynewsPic();
 
-                    pic.ID = dtCompanynesInf.Rows[i]["ID"].ToString();
-                    pic.Title = dtCompanynesInf.Rows[i]["Title"].ToString();
-                    pic.data = dtCompanynesInf.Rows[i]["data"].ToString();
-                    pic.description = dtCompanynesInf.Rows[i]["description"].ToString();
-                    pic.thumb = dtCompanynesInf.Rows[i]["thumb"].ToString();
+                    pic.ID = dtCompanynewsInf.Rows[i]["ID"].ToString();
+                    pic.Title = dtCompanynewsInf.Rows[i]["Title"].ToString();
+                    pic.data = dtCompanynewsInf.Rows[i]["data"].ToString();
+                    pic.description = dtCompanynewsInf.Rows[i]["description"].ToString();
+                    pic.thumb = dtCompanynewsInf.Rows[i]["thumb"].ToString();
                     pics.Add(pic);
                 }
 

@@ -2428,8 +2428,8 @@ namespace SeldeTix
                     bmp = new Bitmap(ms);
                     if (ImageGS.ToLower() == "png")
                     {
-                        string placeToVsSite = "~/Image/" + type;   //路径
-                        string path = MapImagePath(placeToVsSite);
+                        string virtualPath = "~/Image/" + type;   //路径
+                        string path = MapImagePath(virtualPath);
                         if (!Directory.Exists(path))
                         {
                             Directory.CreateDirectory(path);
@@ -2440,8 +2440,8 @@ namespace SeldeTix
                     }
                     else if (ImageGS.ToLower() == "jpeg" || ImageGS.ToLower() == "jpg")
                     {
-                        string placeToVsSite = "~/Image/" + type;   //路径
-                        string path = MapImagePath(placeToVsSite);
+                        string virtualPath = "~/Image/" + type;   //路径
+                        string path = MapImagePath(virtualPath);
                         WriteLogs("Website_Log", "WebsitedetailsSel图片保存", "图片根目录" + path);
                         if (!Directory.Exists(path))
                         {
@@ -2553,8 +2553,8 @@ namespace SeldeTix
                 Context.Response.Write(responseString);
                 Context.Response.End();
             }
-            string placeToVsSite = "/Image/CompanyNews";   //服务器端路径
-            string path = Server.MapPath(placeToVsSite);
+            string virtualPath = "/Image/CompanyNews";   //服务器端路径
+            string path = Server.MapPath(virtualPath);
             if (!Directory.Exists(path))
             {
                 Directory.CreateDirectory(path);
@@ -2564,7 +2564,7 @@ namespace SeldeTix
             root = new Webs();
             root.WebsitedetailsData = pics;
             root.ResultCode = 0;
-            root.Message = placeToVsSite + "/" + dateTime + name;
+            root.Message = virtualPath + "/" + dateTime + name;
             root.CXDateTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
             rootList.Add(root);
             WriteLogs("Website_Log", "WebsitedetailsSelt图片保存", "图片保存数据转JSON格式输出");

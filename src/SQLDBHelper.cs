@@ -19,7 +19,7 @@ public static class SQLDBHelper
     /// Read once when the class is first used; a missing "constr" entry makes every member of this
     /// class fail with a type-initialization error.
     /// </summary>
-    public static string connectionStrings = ConfigurationManager.ConnectionStrings["constr"].ConnectionString;//连接字符串
+    public static string connectionString = ConfigurationManager.ConnectionStrings["constr"].ConnectionString;//连接字符串
     [ThreadStatic]
     private static System.Data.SqlClient.SqlConnection connection;//连接对象
     
@@ -33,7 +33,7 @@ public static class SQLDBHelper
         {
             if (connection == null)//如果连接对象为空则实例化连接对象
             {
-                connection = new System.Data.SqlClient.SqlConnection(connectionStrings);
+                connection = new System.Data.SqlClient.SqlConnection(connectionString);
                 connection.Open();//打开连接
             }
             else
@@ -133,7 +133,7 @@ public static class SQLDBHelper
     {
         // Uses its own connection rather than the shared one. CommandBehavior.CloseConnection
         // closes it when the caller closes or disposes the returned reader; a failed query closes it here.
-        var conn = new System.Data.SqlClient.SqlConnection(connectionStrings);
+        var conn = new System.Data.SqlClient.SqlConnection(connectionString);
         conn.Open();
         System.Data.SqlClient.SqlCommand cmd = new System.Data.SqlClient.SqlCommand(safeSql) { Connection = conn };
         try
@@ -155,7 +155,7 @@ public static class SQLDBHelper
     public static System.Data.SqlClient.SqlDataReader ExecuteReader(string sql, params System.Data.SqlClient.SqlParameter[] values)
     {
         // Uses its own connection, like ExecuteReader(safeSql), so a reader the caller holds blocks no other call.
-        var conn = new System.Data.SqlClient.SqlConnection(connectionStrings);
+        var conn = new System.Data.SqlClient.SqlConnection(connectionString);
         conn.Open();
         System.Data.SqlClient.SqlCommand cmd = new System.Data.SqlClient.SqlCommand(sql, conn);
         cmd.Parameters.AddRange(values);
@@ -171,17 +171,17 @@ public static class SQLDBHelper
     }
     public static DataTable GetDataSet(string safeSql)
     {
-        var s = new DataTable();
+        var table = new DataTable();
         // The using block disposes this private connection even if Fill throws. The filled
         // DataTable stays usable after it is closed.
-        using (var conn = new  System.Data.SqlClient.SqlConnection(connectionStrings))
+        using (var conn = new  System.Data.SqlClient.SqlConnection(connectionString))
         {
             conn.Open();
             System.Data.SqlClient.SqlCommand cmd = new System.Data.SqlClient.SqlCommand(safeSql) { Connection = conn };
             var adapter = new System.Data.SqlClient.SqlDataAdapter(cmd);
-            adapter.Fill(s);
+            adapter.Fill(table);
             conn.Close();
-            return s;
+            return table;
         }
     }
 

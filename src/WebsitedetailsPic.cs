@@ -11,7 +11,7 @@ namespace SeldeTix
     
        [Serializable]
         public class WebsitedetailsPic
-         {//横幅定义类
+         {//公司新闻明细定义类
             public string Title { get; set; }
             public string data { get; set; }
             public string description { get; set; }

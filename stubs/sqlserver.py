@@ -93,8 +93,8 @@ class Database:
                 cursor = self.sqlite.execute(statement, bound)
                 if cursor.description:
                     rows = cursor.fetchall()
-                    return 0xC1, [c[0] for c in cursor.description], rows, len(rows)
-                return COMMANDS.get(statement.split()[0].lower(), 0xC1), None, None, cursor.rowcount
+                    return COMMANDS["select"], [c[0] for c in cursor.description], rows, len(rows)
+                return COMMANDS.get(statement.split()[0].lower(), COMMANDS["select"]), None, None, cursor.rowcount
             except sqlite3.Error as e:
                 raise SqlError(50000, str(e), name)
 

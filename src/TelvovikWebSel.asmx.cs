@@ -2455,7 +2455,6 @@ namespace SeldeTix
                     {
                         throw new ArgumentException("图片格式无效: ImageGS");
                     }
-                    ms.Close();
                 }
                 catch (Exception ex)
                 {
